@@ -10,6 +10,7 @@ namespace RHYTHM {
 
         public static void GiveCountdown() {
             // Spins until the next beat so the countdown starts in time with the beat.
+            GameTime.Update();
             while (!BeatTracker.IsRightOnBeat()) {
                 GameTime.Update();
             }

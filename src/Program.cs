@@ -8,7 +8,9 @@ namespace RHYTHM {
             GameTime.gameStartTime = DateTime.Now;
 
             // A tall buffer keeps earlier lines from scrolling away during a long game.
-            Console.SetBufferSize(Console.BufferWidth, 5000);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT) {
+                Console.SetBufferSize(Console.BufferWidth, 5000);
+            }
             InputChecker.Reset();
 
             Console.WriteLine("Welcome to Tickle the Fizz!");
