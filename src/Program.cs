@@ -29,10 +29,11 @@ namespace RHYTHM {
             Console.WriteLine(
 "(Capitalization, spaces, and punctuation count.)\n\nWhen you're ready, press any key.\n");
 
-            // Waits without consuming the key; the loop below reads it as the first input.
+            // Waits for the key, then consumes it so it is not judged as the first input.
             do {
             }
             while (!Console.KeyAvailable);
+            Console.ReadKey(true);
 
             InputChecker.DisplayNextStringAndGiveTimeToRead();
 
