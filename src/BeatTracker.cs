@@ -11,8 +11,8 @@ namespace RHYTHM {
         public static bool IsOnBeat(float tolerance = BeatTimeToleranceInSeconds) {
             // Scaling by BeatsPerSecond measures time in beats, so the fractional part is the
             // position within the current beat, 0 to 1.
-            double secondsSinceGameStart = BeatsPerSecond * GameTime.GetSecondsSinceGameStart();
-            double timePositionInBeat = secondsSinceGameStart - (int)secondsSinceGameStart;
+            double beatsSinceGameStart = BeatsPerSecond * GameTime.GetSecondsSinceGameStart();
+            double timePositionInBeat = beatsSinceGameStart - (int)beatsSinceGameStart;
             // Tolerance is in seconds, so it is scaled to beats too: 0.2 s at 2 beats per second
             // accepts positions up to 0.4 or from 0.6, a window spanning each beat boundary.
             return timePositionInBeat <= (tolerance * BeatsPerSecond)
